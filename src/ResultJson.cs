@@ -283,4 +283,39 @@ namespace resultDownloader
         [DataMember(Name = "principal_id")]
         public string PrincipalId { get; set; }
     }
+
+    [DataContract]
+    public class TeamResult
+    {
+    }
+
+    [DataContract]
+    public class Rule
+    {
+    }
+
+    [DataContract]
+    public class GameMode
+    {
+    }
+
+    [DataContract]
+    public class Stage
+    {
+    }
+
+    [DataContract]
+    public class Weapon
+    {
+    }
+
+    [DataContract]
+    public class Gear
+    {
+    }
+
+    [DataContract]
+    public class SkillDetail
+    {
+    }
 }
