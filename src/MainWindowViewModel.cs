@@ -1,6 +1,7 @@
 using Prism.Commands;
 using System;
 using System.ComponentModel;
+using System.Configuration;
 using System.IO;
 using System.Net;
 using System.Runtime.CompilerServices;
@@ -43,7 +44,7 @@ namespace resultDownloader
                 }
 
 
-                string url = "https://app.splatoon2.nintendo.net/api/results";
+                string url = ConfigurationManager.AppSettings["ResultsUrl"];
 
                 using (var wc = new WebClientEx())
                 {
@@ -97,7 +98,7 @@ namespace resultDownloader
         /// </summary>
         public void GetDetailBattleDatas(string battleNumber)
         {
-            string url = "https://app.splatoon2.nintendo.net/api/results/" + battleNumber;
+            string url = ConfigurationManager.AppSettings["ResultsUrl"] + "/" + battleNumber;
 
             using (var wc = new WebClientEx())
             {
