@@ -91,11 +91,8 @@ namespace resultDownloader
         [DataMember(Name = "player_rank")]
         public int PlayerRank { get; set; }
 
-        /// <summary>
-        /// The JSON key is star_rank; only the property name differs.
-        /// </summary>
         [DataMember(Name = "star_rank")]
-        public int StartRank { get; set; }
+        public int StarRank { get; set; }
 
         /// <summary>
         /// Kept as a string because it is pasted into the detail URL and the file name as is.
@@ -268,11 +265,8 @@ namespace resultDownloader
         [DataMember(Name = "nickname")]
         public string Nickname { get; set; }
 
-        /// <summary>
-        /// The JSON key is star_rank; only the property name differs.
-        /// </summary>
         [DataMember(Name = "star_rank")]
-        public int StartRank { get; set; }
+        public int StarRank { get; set; }
 
         [DataMember(Name = "player_rank")]
         public int PlayerRank { get; set; }
