@@ -74,7 +74,7 @@ namespace resultDownloader
     public class BattleResult
     {
         [DataMember(Name = "my_team_result")]
-        public TeamResult TeamResult { get; set; }
+        public TeamResult MyTeamResult { get; set; }
 
         [DataMember(Name = "other_team_result")]
         public TeamResult OtherTeamResult { get; set; }
