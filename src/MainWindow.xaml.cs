@@ -1,4 +1,3 @@
-using System.Runtime.Serialization.Json;
 using System.Windows;
 using System.Windows.Controls;
 

@@ -59,7 +59,7 @@ namespace resultDownloader
                         string json = wc.DownloadString(url);
 
                         //文字列をbyte型配列に変換
-                        Byte[] data_Byte = System.Text.Encoding.UTF8.GetBytes(json);
+                        Byte[] data_Byte = Encoding.UTF8.GetBytes(json);
 
                         DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(ResultJson));
                         using (MemoryStream ms = new MemoryStream(data_Byte))
@@ -81,7 +81,7 @@ namespace resultDownloader
 
                         MessageBox.Show("ダウンロードに成功しました！");
                     }
-                    catch (Exception e)
+                    catch (Exception)
                     {
                         // Any failure of the list request, cookie setup or parse lands here,
                         // including an empty or expired session value.
@@ -116,7 +116,7 @@ namespace resultDownloader
                         sw.Write(json);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     return;
                 }
